@@ -1,0 +1,108 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static Play;
+
+/// <summary>The rules the jobs rest on: gears, brakes, standings, gates, locks and the clock.</summary>
+public class RuleTests
+{
+    [Fact]
+    public void GearsShiftUpPastMaxRpmDownBelowMinAndStayWhenNoGearFits()
+    {
+        Fresh();
+        Run("Coast_Sprint_1", "physics Charger rpm=800", "wait 1");
+        var car = Find<PlayerCar_Script>("Charger");
+        Assert.Equal(1, car.CurrentGear);
+        Then("physics Charger rpm=300", "wait 1");
+        Assert.Equal(0, car.CurrentGear);
+        Then("physics Charger rpm=4000", "wait 1");
+        Assert.Equal(0, car.CurrentGear);
+    }
+
+    [Fact]
+    public void BrakeGrowsEachFrameThenTurnsIntoReverseWhenStopped()
+    {
+        Fresh();
+        Run("Coast_Sprint_1", "wait 250", "physics Charger speed=10", "hold 160 629 3");
+        var car = Find<PlayerCar_Script>("Charger");
+        Assert.Equal(60, car.FrontLeftWheel.brakeTorque);
+        Assert.False(car.reverse);
+        Assert.True(car.obj.gameObject.active);
+        Then("physics Charger speed=0", "hold 160 629 1");
+        Assert.True(car.reverse);
+        Assert.Equal(0, car.FrontLeftWheel.brakeTorque);
+        Assert.Equal(-380 / 4.3f * 0.6f, car.FrontLeftWheel.motorTorque, 3);
+        Then("wait 1");
+        Assert.False(car.reverse || car.obj.gameObject.active);
+    }
+
+    [Fact]
+    public void LapRacePositionCountsTheAiCarsBehindByWaypoint()
+    {
+        Fresh("single", "Laps");
+        Run("Coast_Opponent", "move Charger 192.6 0 388.6", "wait 5");
+        Assert.True(Drew("Box ' \t Pos : 1/4'"));
+        Then("move Charger_Ai 192.6 0 388.6", "wait 5");
+        Assert.Equal(3, AICar_Scrpt.a);
+        Assert.True(Drew("Box ' \t Pos : 2/4'"));
+    }
+
+    [Fact]
+    public void GatesCountOnlyInOrderAndAnAiLastLapFailsTheRace()
+    {
+        Fresh("single", "Laps");
+        Run("Coast_Opponent", "wait 1", "send Charger OnTriggerEnter 2");
+        var laps = Find<LapChanger>("Charger");
+        Assert.Equal(0, laps.checkPoint);
+        Then("send Charger OnTriggerEnter 1", "send Charger OnTriggerEnter 1", "send Charger OnTriggerEnter 3");
+        Assert.Equal(1, laps.checkPoint);
+        string[] lap = Enumerable.Range(1, 13).Select(gate => $"send Charger_Ai OnTriggerEnter {gate}").ToArray();
+        Then(lap);
+        Then(lap);
+        Assert.Equal("Start", PlayerCar_Script.race_status);
+        Then(lap);
+        Assert.Equal("LevelFailed", PlayerCar_Script.race_status);
+    }
+
+    [Fact]
+    public void CarsUnlockAtTheirPoints()
+    {
+        Fresh();
+        Host.Prefs["Points"] = 50000;
+        Run("Career Car Selection", "click 1129 491", "wait 1");
+        Assert.True(Drew("Button select-off"));
+        Then("click 1129 491", "wait 1");
+        Assert.True(Drew("DrawTexture lock-on") && Drew("DrawTexture points-ferrociari") && Drew("Box '50000'"));
+
+        Fresh();
+        Host.Prefs["Points"] = 90000;
+        Run("Career Car Selection", "click 1129 491", "click 1129 491", "click 1132 687");
+        Assert.Equal(2, FinalCar.carLoad);
+        Assert.Equal("Career Map Selection", Scene);
+    }
+
+    [Fact]
+    public void CareerRacesUnlockAtTheirStage()
+    {
+        Fresh();
+        Host.Prefs["Stage"] = 7;
+        Run("Career Map Selection", "click 559 350");
+        Assert.Equal("Career Map Selection", Scene);
+        Assert.True(Drew("DrawTexture lock-on 513,295,92,97"));
+        Host.Prefs["Stage"] = 8;
+        Then("click 559 350");
+        Assert.Equal("Coast_Opponent", Scene);
+        Assert.Equal("Laps", RaceModes.raceModesType);
+    }
+
+    [Fact]
+    public void TimeRaceIsLostWhenTheTimeRunsOut()
+    {
+        Fresh("career", "Beat");
+        Run("Coast_TimeBased_1", "wait 5990");
+        Assert.Equal("Start", PlayerCar_Script.race_status);
+        Then("wait 20");
+        Assert.Equal("LevelFailed", PlayerCar_Script.race_status);
+        Assert.Equal(0, PlayerPrefs.GetInt("Points"));
+    }
+}
