@@ -20,7 +20,7 @@ public class JobTests
     [Fact]
     public void CarPickerBrowsesBetweenTheEndsLocksAndSelects()
     {
-        Fresh(car: 2);
+        Fresh("single", car: 2);
         Run("Career Car Selection", "click 144 491", "wait 1");
         Assert.True(GameObject.Find("Charger").activeInHierarchy);
         Assert.True(Drew("Button select-off"));
@@ -33,6 +33,7 @@ public class JobTests
         Assert.True(GameObject.Find("Ferrociari").activeInHierarchy);
         Then("click 144 491", "click 144 491", "click 1132 687");
         Assert.Equal(0, FinalCar.carLoad);
+        Assert.Equal("career", RaceTypeScript.raceType);
         Assert.Equal("Career Map Selection", Scene);
         Run("Career Car Selection", "click 154 687");
         Assert.Equal("MainMenu", Scene);
@@ -51,6 +52,50 @@ public class JobTests
         Assert.Equal("career", RaceTypeScript.raceType);
         Run("Career Map Selection", "click 154 688");
         Assert.Equal("Career Car Selection", Scene);
+    }
+
+    [Fact]
+    public void MapPickerOpensMapsByPointsStoresTheMapSpinsAndLoops()
+    {
+        Fresh();
+        Run("Map Selection", "click 1000 150", "wait 1");
+        Assert.Equal("Map Selection", Scene);
+        Assert.Equal(2, Host.Drawn.Count(line => line.StartsWith("DrawTexture lock-on")));
+        Then("click 300 150");
+        Assert.Equal(("Car Selection", "Light"), (Scene, MapScript.mapSelectionMode));
+
+        Host.Prefs["Points"] = 60000;
+        string printed = Run("Map Selection", "click 640 550", "wait 1");
+        Assert.Matches(@"\[sound\] Map Selection plays bg[1-3] \(loop\)", printed);
+        Assert.Equal(1.2f, GameObject.Find("selector").transform.eulerAngles.y, 3);
+        Assert.Equal("Map Selection", Scene);
+        Assert.Equal(1, Host.Drawn.Count(line => line.StartsWith("DrawTexture lock-on")));
+        Then("click 1000 150");
+        Assert.Equal(("Car Selection", "Country"), (Scene, MapScript.mapSelectionMode));
+
+        Host.Prefs["Points"] = 100000;
+        Run("Map Selection", "click 640 550");
+        Assert.Equal(("Car Selection", "Superior"), (Scene, MapScript.mapSelectionMode));
+        Run("Map Selection", "click 154 687");
+        Assert.Equal("Single Race Mode", Scene);
+        Assert.Contains("plays bg3 (loop)", string.Concat(Enumerable.Range(0, 60).Select(_ => Run("Map Selection", "wait 1"))));
+    }
+
+    [Fact]
+    public void SingleRaceGoesFromModeAndMapToATrackAndSavesNoCareerProgress()
+    {
+        Fresh("career");
+        Run("Single Race Mode", "click 256 360");
+        Assert.Equal(("Map Selection", "Sprint"), (Scene, RaceModes.raceModesType));
+        Then("click 300 150", "click 1132 687");
+        Assert.StartsWith("Coast_Sprint_", Scene);
+        Assert.Equal("single", RaceTypeScript.raceType);
+        Then("wait 1", "send Finish OnTriggerEnter Charger", "wait 1");
+        Assert.Equal("LevelCompleted", PlayerCar_Script.race_status);
+        Assert.True(Drew("Button restart-LC-OFF") && Drew("Button main-menu-LC-OFF") && Drew("Button exit-LF-OFF"));
+        Assert.Empty(Host.Prefs);
+        Run("Single Race Mode", "click 154 687");
+        Assert.Equal("MainMenu", Scene);
     }
 
     [Fact]

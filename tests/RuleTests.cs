@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -93,6 +94,34 @@ public class RuleTests
         Then("click 559 350");
         Assert.Equal("Coast_Opponent", Scene);
         Assert.Equal("Laps", RaceModes.raceModesType);
+    }
+
+    [Fact]
+    public void TrackPickReachesEveryTrackOfEachModeAndMap()
+    {
+        var tracks = new (string mode, string map, string[] scenes)[]
+        {
+            ("Sprint", "Light", new[] { "Coast_Sprint_1", "Coast_Sprint_2", "Coast_Sprint_3", "Coast_Sprint_4" }),
+            ("Sprint", "Country", new[] { "Track1_Sprint1", "Track1_Sprint2", "Track1_Sprint3" }),
+            ("Sprint", "Superior", new[] { "Forest_Sprint_1", "Forest_Sprint_2", "Forest_Sprint_3" }),
+            ("Beat", "Light", new[] { "Coast_TimeBased_1", "Coast_TimeBased_2", "Coast_TimeBased_3" }),
+            ("Beat", "Country", new[] { "Track1_TimeBased1", "Track1_TimeBased2" }),
+            ("Beat", "Superior", new[] { "Forest_TimeBased_1", "Forest_TimeBased_2" }),
+            ("Laps", "Light", new[] { "Coast_Opponent" }),
+            ("Laps", "Country", new[] { "Track1_Opponent2" }),
+            ("Laps", "Superior", new[] { "Forest_Opponent" }),
+        };
+        foreach (var (mode, map, scenes) in tracks)
+        {
+            Fresh(mode: mode, map: map);
+            var picked = new HashSet<string>();
+            for (int i = 0; i < 200 && !scenes.All(picked.Contains); i++)
+            {
+                Run("Car Selection", "click 1132 687");
+                picked.Add(Scene);
+            }
+            Assert.Equal(scenes, picked.OrderBy(scene => scene));
+        }
     }
 
     [Fact]

@@ -202,6 +202,7 @@ public class FinalCar : MonoBehaviour {
 						loadingB =true;					
 					audio.PlayOneShot (click);
 					carLoad=carIndex;
+					RaceTypeScript.raceType = "single";
 					// The track is chosen by race mode first, then by map. Both strings are set by
 					// earlier screens. If neither matches, no scene loads and the loading texture
 					// stays drawn.
@@ -210,7 +211,7 @@ public class FinalCar : MonoBehaviour {
 						if(MapScript.mapSelectionMode == "Light")
 						{
 
-							int trakNowS = Random.Range(0,3);
+							int trakNowS = Random.Range(0,4);
 							switch(trakNowS){
 
 							case 0 : Application.LoadLevel("Coast_Sprint_1"); break;
@@ -223,7 +224,7 @@ public class FinalCar : MonoBehaviour {
 						if(MapScript.mapSelectionMode == "Country")
 						{
 
-							int trakNowC = Random.Range(0,2);
+							int trakNowC = Random.Range(0,3);
 							switch(trakNowC){
 								
 							case 0 : Application.LoadLevel("Track1_Sprint1"); break;
@@ -235,7 +236,7 @@ public class FinalCar : MonoBehaviour {
 						if(MapScript.mapSelectionMode == "Superior")
 						{
 
-							int trakNowF = Random.Range(0,2);
+							int trakNowF = Random.Range(0,3);
 							switch(trakNowF){
 								
 							case 0 : Application.LoadLevel("Forest_Sprint_1"); break;
@@ -252,7 +253,7 @@ public class FinalCar : MonoBehaviour {
 						{
 
 							
-							int trakNowT = Random.Range(0,2);
+							int trakNowT = Random.Range(0,3);
 							switch(trakNowT){
 								
 							case 0 : Application.LoadLevel("Coast_TimeBased_1"); break;
@@ -265,7 +266,7 @@ public class FinalCar : MonoBehaviour {
 						if(MapScript.mapSelectionMode == "Country")
 						{
 
-							int trakNowCT = Random.Range(0,1);
+							int trakNowCT = Random.Range(0,2);
 							switch(trakNowCT){
 								
 							case 0 : Application.LoadLevel("Track1_TimeBased1"); break;
@@ -276,7 +277,7 @@ public class FinalCar : MonoBehaviour {
 						if(MapScript.mapSelectionMode == "Superior")
 						{
 							
-							int trakNowFT = Random.Range(0,1);
+							int trakNowFT = Random.Range(0,2);
 							switch(trakNowFT){
 								
 							case 0 : Application.LoadLevel("Forest_TimeBased_1"); break;
@@ -319,6 +320,7 @@ public class FinalCar : MonoBehaviour {
 					
 					audio.PlayOneShot (click);
 					carLoad=carIndex;
+					RaceTypeScript.raceType = "career";
 					Application.LoadLevel ("Career Map Selection");
 				}
 						}

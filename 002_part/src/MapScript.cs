@@ -47,7 +47,7 @@ public class MapScript : MonoBehaviour {
 		click = (AudioClip) Resources.Load ("click");
 
 		// Picks one of the background loops at random and plays it looping.
-		int mapBg = Random.Range(0,2);
+		int mapBg = Random.Range(0,3);
 		
 		switch(mapBg){
 			
