@@ -166,6 +166,7 @@ public class JobTests
         Assert.Equal("LevelCompleted", PlayerCar_Script.race_status);
         Assert.True(Drew("Box ' \t Lap : 3/3'") && Drew("DrawTexture level-complete") && Drew("Box '2000'"));
         Assert.Equal(9, PlayerPrefs.GetInt("Stage"));
+        Assert.Equal(2000, PlayerPrefs.GetInt("Points"));
     }
 
     [Fact]

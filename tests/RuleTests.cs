@@ -97,6 +97,28 @@ public class RuleTests
     }
 
     [Fact]
+    public void CareerMapPagesOpenAtTheirPointsAndTheCountryLapRaceLoads()
+    {
+        Fresh();
+        Host.Prefs["Points"] = 59999;
+        Run("Career Map Selection", "click 1206 81", "wait 1");
+        Assert.True(Drew("DrawTexture map2-off") && Drew("Box '59999'"));
+        Host.Prefs["Points"] = 60000;
+        Host.Prefs["Stage"] = 14;
+        Then("wait 1");
+        Assert.True(Drew("DrawTexture map2 ") && Drew("Button lapsP-off"));
+        Then("click 663 428");
+        Assert.Equal(("Track1_Opponent2", "Laps"), (Scene, RaceModes.raceModesType));
+
+        Host.Prefs["Points"] = 99999;
+        Run("Career Map Selection", "click 1206 81", "click 1206 81", "wait 1");
+        Assert.True(Drew("DrawTexture map3-off") && Drew("DrawTexture points-superior"));
+        Host.Prefs["Points"] = 100000;
+        Then("wait 1");
+        Assert.True(Drew("DrawTexture map3 ") && Drew("Button sprintP-off"));
+    }
+
+    [Fact]
     public void TrackPickReachesEveryTrackOfEachModeAndMap()
     {
         var tracks = new (string mode, string map, string[] scenes)[]

@@ -16,6 +16,7 @@ public Texture2D scoreBar;
 
 public GUIStyle timeStyle;
 public int posC;
+private bool finished;
 	
 	
 public void Start()
@@ -42,10 +43,11 @@ public void Update()
       checkPoint = 0;
       Lap ++;
    }
-   // Lap stays at totalLap after the finish, so this block runs again on every following frame and
-   // keeps rewriting Stage, adding 2000 Points in Laps mode and setting the status.
-   if(Lap == totalLap  )
+   // Lap stays at totalLap after the finish, so the finished flag keeps this block to once per race:
+   // Stage, 2000 Points in Laps mode and the status.
+   if(Lap == totalLap && !finished)
    {
+      finished = true;
       if(RaceTypeScript.raceType == "career")
       {
           // Stage is saved as the index of the scene after the current one.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Career map menu with three pages: page 0 is always open, page 1 needs MapPoints of at least
+/// Career map menu with three pages: page 0 is always open, page 1 needs Points of at least
 /// 60000, and page 2 needs at least 100000. On an open page, each race button unlocks once the
 /// saved Stage reaches its threshold.
 /// </summary>
@@ -455,9 +455,8 @@ public class CareerMapScript : MonoBehaviour {
 		
 		if(page == 1)
 		{
-			// Gate uses MapPoints, while the number shown when locked comes from Points. These are
-			// separate keys.
-			if(PlayerPrefs.GetInt("MapPoints") >= 60000)
+			// Gate uses Points, the total every race adds to and the number shown when locked.
+			if(PlayerPrefs.GetInt("Points") >= 60000)
 			{
 				GUI.DrawTexture(mapPos,country);
 				// Country map thresholds continue from the coast: sprints at 9, 11 and 13, time
@@ -572,7 +571,7 @@ public class CareerMapScript : MonoBehaviour {
 
 						audio.PlayOneShot(click);
 						RaceModes.raceModesType = "Laps";
-						Application.LoadLevel("Track1_Oponent2");
+						Application.LoadLevel("Track1_Opponent2");
 					}
 				}
 				else
@@ -602,9 +601,9 @@ public class CareerMapScript : MonoBehaviour {
 		
 		if (page == 2)
 		{
-			// Forest map needs 100000 MapPoints. Page 1 checks its own 60000 separately, so this
+			// Forest map needs 100000 Points. Page 1 checks its own 60000 separately, so this
 			// page does not depend on that one.
-			if(PlayerPrefs.GetInt("MapPoints") >= 100000)
+			if(PlayerPrefs.GetInt("Points") >= 100000)
 			{
 				GUI.DrawTexture(mapPos,superior);
 				
