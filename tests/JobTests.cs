@@ -125,6 +125,7 @@ public class JobTests
         Then("steer 1", "physics Charger rpm=500", "wait 1");
         Assert.Equal(20, car.FrontLeftWheel.steerAngle);
         Assert.Equal(500 * 4.3f / 3000 + 1, car.audio.pitch, 3);
+        Assert.DoesNotContain("crash", Then("send Charger OnCollisionEnter Road"));
         Assert.Contains("[sound] Charger plays crash once", Then("send Charger OnCollisionEnter Charger_Ai"));
         car.transform.rotation = Quaternion.Euler(0, 30, 20);
         Then("wait 1");
@@ -242,6 +243,17 @@ public class JobTests
         Then("move Charger_Ai 100 0 250", "wait 1", "move Charger_Ai 130 0 280",
             "send Charger_Ai OnCollisionEnter Finish", "wait 150", "send Charger_Ai OnCollisionStay Finish");
         Assert.Equal(42.43f / 6, Vector3.Distance(ai.transform.position, new Vector3(100, 0, 250)), 1);
+    }
+
+    [Fact]
+    public void MiniMapPlacesThePlayerAndTheEnemyOnOneScale()
+    {
+        Fresh();
+        Run("Coast_Sprint_1", "move Charger 250 0 250", "move Charger_Ai 250 0 250", "wait 1");
+        var icons = Host.Drawn.Where(line => line.StartsWith("Box ''")).ToList();
+        Assert.Equal(new[] { "Box '' 857,605,10,10", "Box '' 857,605,10,10" }, icons);
+        Then("move Charger 450 0 450", "wait 1");
+        Assert.Equal("Box '' 937,525,10,10", Host.Drawn.First(line => line.StartsWith("Box ''")));
     }
 
     [Fact]

@@ -739,8 +739,8 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	public virtual void OnCollisionEnter(Collision coll) 
     {
-	    // Any collider not tagged "road" plays the crash sound.
-	    if(coll.gameObject.tag != "road")
+	    // Any collider not tagged "Road" plays the crash sound.
+	    if(coll.gameObject.tag != "Road")
 		audio.PlayOneShot(crash);
 	}
 	
