@@ -83,7 +83,7 @@ public static class Commands
     /// OnCollision... a collision with the other.</summary>
     static void Send(GameObject target, string message, GameObject other)
     {
-        object value = message.StartsWith("OnTrigger") ? other.GetComponent<Collider>()
+        object value = message.StartsWith("OnTrigger") ? other?.GetComponent<Collider>()
             : message.StartsWith("OnCollision") ? new Collision(other) : null;
         target.SendMessage(message, value);
         Frames(1, false);
