@@ -51,7 +51,7 @@ public static class Commands
                     place.rotation = Quaternion.Euler(0, Number(words[5]), 0);
                 break;
             case "show":
-                Show(Find(line.Substring(line.IndexOf("show") + 5).Trim()));
+                Show(Find(string.Join(' ', words.Skip(1))));
                 break;
             case "list":
                 foreach (var o in Host.Objects)

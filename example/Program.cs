@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 // The start: dotnet run --project example -- [SCENE] [--screen WxH] [--prefs FILE] < commands.txt
@@ -19,8 +20,8 @@ for (int i = 0; i < args.Length; i++)
     {
         Host.PrefsFile = args[++i];
         if (File.Exists(Host.PrefsFile))
-            foreach (string pref in File.ReadAllLines(Host.PrefsFile))
-                Host.Prefs[pref.Split('=')[0]] = int.Parse(pref.Split('=')[1]);
+            foreach (string[] pref in File.ReadAllLines(Host.PrefsFile).Select(line => line.Split('=')))
+                Host.Prefs[pref[0]] = int.Parse(pref[1]);
     }
     else
         scene = args[i];
