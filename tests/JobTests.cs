@@ -7,7 +7,7 @@ using static Play;
 public class JobTests
 {
     [Fact]
-    public void MainMenuRatesSharesAndPlaysTheCareer()
+    public void MainMenuRatesSharesAndPlaysTheCareerOrASingleRace()
     {
         Fresh();
         string printed = Run("MainMenu", "click 198 540", "click 185 648");
@@ -15,6 +15,8 @@ public class JobTests
         Assert.Contains("[share] Advanture Car Racing https://play.google.com/store/apps/details?id=com.example.carRacing", printed);
         Then("click 1056 648");
         Assert.Equal("Career Car Selection", Scene);
+        Run("MainMenu", "click 1056 540");
+        Assert.Equal("Single Race Mode", Scene);
     }
 
     [Fact]

@@ -23,6 +23,7 @@ public class MenuPlay : MonoBehaviour {
 	public Rect moreGPos;
 	public Rect ratePos;
 	public Rect playPos;
+	public Rect singlePos;
 	public Rect exitPos;
 	public Rect aboutCPos;
 	public Rect backPos;
@@ -51,6 +52,7 @@ public class MenuPlay : MonoBehaviour {
 		ratePos= new Rect(0.025f*w,0.7f*h,0.26f*w,0.1f*h);
 		moreGPos = new Rect(0.5f*w,0,0.25f*w,0.2f*h);
 		playPos = new Rect(0.7f*w,0.85f*h,0.25f*w,0.1f*h);
+		singlePos = new Rect(0.7f*w,0.7f*h,0.25f*w,0.1f*h);
 		exitPos = new Rect(0.75f*w,0.101f*h,0.26f*w,0.2f*h);
 
 
@@ -121,6 +123,13 @@ public class MenuPlay : MonoBehaviour {
 				audio.PlayOneShot(click);
 
 				Application.LoadLevel("Career Car Selection");
+			}
+			// Single Race goes to the mode picker, the start of the single race path.
+			if(GUI.Button (singlePos,"Single Race"))
+			{
+				audio.PlayOneShot(click);
+
+				Application.LoadLevel("Single Race Mode");
 			}
 		
 		}
