@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -46,6 +47,37 @@ public class RuleTests
         Then("move Charger_Ai 192.6 0 388.6", "wait 5");
         Assert.Equal(3, AICar_Scrpt.a);
         Assert.True(Drew("Box ' \t Pos : 2/4'"));
+    }
+
+    [Fact]
+    public void WaypointsAreReadRoundTheLoopAndEachRaceCountsAfresh()
+    {
+        Fresh("single", "Laps");
+        Run("Coast_Opponent", "wait 250");
+        var loop = GameObject.Find("WayPoints").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.position).ToArray();
+        string Move(string car, int waypoint, float yaw = 0) =>
+            FormattableString.Invariant($"move {car} {loop[waypoint % 16].x} 0 {loop[waypoint % 16].z} {yaw}");
+        string printed = "";
+        for (int waypoint = 0; waypoint < 19; waypoint++)
+            printed += Then(Move("Charger", waypoint), Move("Charger_Ai", waypoint, 45), "wait 2");
+        printed += Then(Move("Charger", 19), "wait 2", "hold 1165 617 3");
+        Assert.DoesNotContain("Exception", printed);
+        var car = Find<PlayerCar_Script>("Charger");
+        Assert.Equal(380 / 4.3f, car.FrontLeftWheel.motorTorque, 3);
+        Assert.True(Drew("Box ' \t Pos : 1/4'"));
+        // Toward the fourth waypoint, 11.25 degrees to the right of the AI car's heading.
+        var ai = Find<AICar_Scrpt>("Charger_Ai");
+        double angle = 11.25 * Math.PI / 180;
+        Assert.Equal(10 * Math.Sin(angle), ai.FrontLeftWheel.steerAngle, 2);
+        Assert.Equal(600 / 4.3f * (Math.Cos(angle) - Math.Sin(angle)), ai.FrontLeftWheel.motorTorque, 1);
+
+        Then("click 1197 81", "click 710 441", "wait 251");
+        Assert.Equal(0, AICar_Scrpt.a);
+        Assert.True(Find<AICar_Scrpt>("Charger_Ai").FrontLeftWheel.motorTorque > 0);
+        // A crash before the first waypoint puts the car back toward the loop's last.
+        Then("move MuscleCar_Ai 120 0 290", "send MuscleCar_Ai OnCollisionEnter 1", "wait 160", "send MuscleCar_Ai OnCollisionStay 1");
+        float away = Vector3.Distance(new Vector3(120, 0, 290), loop[15]);
+        Assert.Equal(away / 6, Vector3.Distance(GameObject.Find("MuscleCar_Ai").transform.position, loop[15]), 1);
     }
 
     [Fact]

@@ -37,8 +37,8 @@ public class AICar_Scrpt : MonoBehaviour
     float inputSteer = 0.0f;
     float inputTorque = 0.0f;
     /// <summary>
-    /// Static progress counters, one per named car, shared by all instances and never reset here;
-    /// each only ever increases.
+    /// Static progress counters, one per named car, shared by all instances and reset in Start;
+    /// each only ever increases, counting on past the loop's end.
     /// </summary>
     public static int a = 0;
     public static int b = 0;
@@ -63,6 +63,8 @@ public class AICar_Scrpt : MonoBehaviour
         //Initialize the Waypoints list
         GetWaypoints();
 
+        // Each race counts afresh.
+        a = b = c = 0;
 
     }
   
@@ -319,24 +321,25 @@ public class AICar_Scrpt : MonoBehaviour
 
         if (gameObject.transform.gameObject.name.Equals("Charger_Ai"))
         {
-            // The counter moves on when the next waypoint is nearer than the current one.
-            float DistanceToTarget1 = Vector3.Distance(waypoints[a].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[a + 1].position, transform.position);
+            // The counter moves on when the next waypoint is nearer than the current one; it is
+            // read round the loop.
+            float DistanceToTarget1 = Vector3.Distance(waypoints[a % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(a + 1) % waypoints.Length].position, transform.position);
 
          
              if (DistanceToTarget1 > DistanceToTarget2) { a = a + 1; }
         }
         else if(gameObject.transform.gameObject.name.Equals("MuscleCar_Ai"))
         {
-             float DistanceToTarget1 = Vector3.Distance(waypoints[b].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[b + 1].position, transform.position);
+             float DistanceToTarget1 = Vector3.Distance(waypoints[b % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(b + 1) % waypoints.Length].position, transform.position);
            
              if (DistanceToTarget1 > DistanceToTarget2) { b = b + 1; }
         }
         else if (gameObject.transform.gameObject.name.Equals("Ferrociari_Ai"))
         {
-            float DistanceToTarget1 = Vector3.Distance(waypoints[c].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[c + 1].position, transform.position);
+            float DistanceToTarget1 = Vector3.Distance(waypoints[c % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(c + 1) % waypoints.Length].position, transform.position);
         
 
             if (DistanceToTarget1 > DistanceToTarget2) { c = c + 1; }
@@ -383,8 +386,8 @@ public class AICar_Scrpt : MonoBehaviour
                 return;
             }
             // Lerp clamps its factor to 1, so with smooth 50 and a 0.02 s frame the car lands on
-            // the previous waypoint at once.
-            transform.position = Vector3.Lerp(transform.position, waypoints[currentWaypoint - 1].position, smooth * Time.deltaTime);
+            // the previous waypoint at once; before the first, that is the loop's last.
+            transform.position = Vector3.Lerp(transform.position, waypoints[(currentWaypoint + waypoints.Length - 1) % waypoints.Length].position, smooth * Time.deltaTime);
 
         }
     }

@@ -787,11 +787,11 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	public virtual void NavigateTowardsWaypoint()
 	{
-		 float lowestDistance = Vector3.Distance (waypoints[currentWaypoint].position, transform.position);
-		 float secondLowestDistance = Vector3.Distance (waypoints[currentWaypoint + 1].position, transform.position);
+		 float lowestDistance = Vector3.Distance (waypoints[currentWaypoint % waypoints.Length].position, transform.position);
+		 float secondLowestDistance = Vector3.Distance (waypoints[(currentWaypoint + 1) % waypoints.Length].position, transform.position);
 
 		 // Advances at most one waypoint per frame, and only once the next waypoint is nearer than
-		 // the current one.
+		 // the current one. The waypoints are read round the loop; the count goes on across laps.
 		 if (lowestDistance > secondLowestDistance)
          currentWaypoint++;
 
