@@ -225,7 +225,8 @@ public class CareerMapScript : MonoBehaviour {
 		nextNavPos = new Rect(w*0.88f,h*0.05f,w*0.125f,h*0.125f);
 		loadingPos = new Rect(w*0.58f,h*0.9f,w*0.4f,h*0.08f);
 
-		pointsMainPos = new Rect(w*0.55f,h*0.78f,w*0.35f,h*0.13f);
+		// The points panel is drawn inside the mainPos group, so it is placed relative to mainPos.
+		pointsMainPos = new Rect(w*0.55f - mainPos.x,h*0.78f - mainPos.y,w*0.35f,h*0.13f);
 		// Inside the points group: the header takes the top 45%, the "remaining" art starts at
 		// 50%, and the number is placed 60% across and 52% down.
 		pointsPos = new Rect(0,0,pointsMainPos.width,pointsMainPos.height*0.45f);
