@@ -104,6 +104,7 @@ public static class Scenes
             driver.FrontRightWheel = Wheel(car, "FrontRight", new Vector3(0.8f, 0.4f, 1.3f), skid);
             Place(new GameObject("Planes"), car, Vector3.forward * -2);
             minimaps[i] = car.AddComponent<MiniMapScript>();
+            minimaps[i].player = car.transform;
             if (name.Contains("TimeBased"))
                 car.AddComponent<TimeBased>();
             if (name.Contains("Opponent"))

@@ -124,6 +124,8 @@ public class JobTests
         Then("wait 250", "hold 1165 617 5");
         Assert.Equal(0, car.FrontRightWheel.brakeTorque);
         Assert.Equal(380 / 4.3f, car.FrontLeftWheel.motorTorque, 3);
+        Then("hold 600 617 2");
+        Assert.Equal(0, car.FrontLeftWheel.motorTorque);
         Then("steer 1", "physics Charger rpm=500", "wait 1");
         Assert.Equal(20, car.FrontLeftWheel.steerAngle);
         Assert.Equal(500 * 4.3f / 3000 + 1, car.audio.pitch, 3);
@@ -182,6 +184,8 @@ public class JobTests
         Assert.Equal(2, PlayerPrefs.GetInt("Stage"));
         Assert.True(Drew("Button map-off") && Drew("Button restart-LC-OFF") && Drew("Button main-menu-LC-OFF"));
         Assert.Equal(1, Count(printed, "[ad] Leadbolt init"));
+        Then("send Finish OnTriggerEnter Charger_Ai", "wait 1");
+        Assert.Equal("LevelCompleted", PlayerCar_Script.race_status);
         Then("click 316 419");
         Assert.Equal("Career Map Selection", Scene);
 
@@ -189,7 +193,8 @@ public class JobTests
         Run("Coast_Sprint_1", "wait 1", "send Finish OnTriggerEnter Charger_Ai", "wait 1");
         Assert.Equal("LevelFailed", PlayerCar_Script.race_status);
         Assert.True(Drew("DrawTexture level-failed") && Drew("Button exit-LF-OFF"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Points"));
+        Then("send Finish OnTriggerEnter Charger", "wait 1");
+        Assert.Equal(("LevelFailed", 0, 0), (PlayerCar_Script.race_status, PlayerPrefs.GetInt("Points"), PlayerPrefs.GetInt("Stage")));
         Then("click 403 664");
         Assert.True(Host.Quit);
     }

@@ -21,7 +21,6 @@ static class Play
         Host.Tilt = default;
         Time.timeScale = 1;
         typeof(FinalCar).GetField("carLock", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-        LevelCompleted.pointsAdd = false;
         RaceTypeScript.raceType = raceType;
         RaceModes.raceModesType = mode;
         MapScript.mapSelectionMode = map;

@@ -30,6 +30,9 @@ public class RuleTests
         Assert.Equal(60, car.FrontLeftWheel.brakeTorque);
         Assert.False(car.reverse);
         Assert.True(car.obj.gameObject.active);
+        Then("hold 600 629 2");
+        Assert.False(car.isBrake || car.obj.gameObject.active);
+        Assert.Equal(0, car.FrontLeftWheel.brakeTorque);
         Then("physics Charger speed=0", "hold 160 629 1");
         Assert.True(car.reverse);
         Assert.Equal(0, car.FrontLeftWheel.brakeTorque);

@@ -12,11 +12,11 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
         lastWayPoint = gameObject.transform.position;
     }
     /// <summary>
-    /// lastWayPoint is never reset here, so each redraw's first line starts where the previous
-    /// redraw ended.
+    /// Each redraw starts its path at the container, as Start does not run in the editor.
     /// </summary>
     void OnDrawGizmos()
     {
+        lastWayPoint = gameObject.transform.position;
 
         //set all the Gizmos in the container. Taking every child and setting the Gizmos. 
         foreach (Transform t in gameObject.GetComponentsInChildren(typeof(Transform)))

@@ -18,6 +18,7 @@ public void Start()
        userCar = "MuscleCar";
   if(FinalCar.carLoad == 2 )
        userCar = "Ferrociari";
+  pointsAdd = false;
 }
 
 
@@ -29,8 +30,8 @@ public void OnTriggerEnter (Collider collision)
    {
       GameObject playerCar = collision.gameObject;
       // Whichever car arrives is removed after one second; only a name equal to userCar counts as
-      // a win.
-      if(playerCar.name == userCar)
+      // a win, and only the first car in decides the race.
+      if(playerCar.name == userCar && PlayerCar_Script.race_status != "LevelFailed")
       {
         PlayerCar_Script.race_status = "LevelCompleted";
         if(RaceTypeScript.raceType == "career")
@@ -45,12 +46,13 @@ public void OnTriggerEnter (Collider collision)
       }
       else
       {
+          if(PlayerCar_Script.race_status != "LevelCompleted")
           PlayerCar_Script.race_status = "LevelFailed";
           Destroy(playerCar,1);
       }
    }
-   // pointsAdd is static and is cleared only in Sprint mode, so in other modes it stays true for
-   // later triggers.
+   // pointsAdd is static, so Start clears it for each race; here it is cleared once Sprint points
+   // are added.
    if(pointsAdd   )
    {
       int points =0;

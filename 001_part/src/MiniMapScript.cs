@@ -45,9 +45,9 @@ public class MiniMapScript : MonoBehaviour {
 		GUI.BeginGroup(new Rect(mapOffSetX,mapOffSetY,mapWidth,mapHeight),miniMap);
 		
 		// the offset on the x axis relative to the player on the mini map.
-		float playerX = GetMapPos(transform.position.x,mapWidth,sceneWidth);
+		float playerX = GetMapPos(player.position.x,mapWidth,sceneWidth);
 		// the offset on the z axis relative to the player on the mini map.
-		float playerZ = GetMapPos(transform.position.z,mapHeight,sceneHeight);
+		float playerZ = GetMapPos(player.position.z,mapHeight,sceneHeight);
 		
 		float playerClampedX = playerX  - iconHalfSize;
 		// GUI y grows downward while world z grows forward, so z is flipped and shifted by

@@ -395,6 +395,11 @@ public class PlayerCar_Script : MonoBehaviour
 		 isAcc = true;
 		 GetAxisV = 1;
 	     }
+		 else
+		 {
+		 isAcc = false;
+		 GetAxisV = 0;
+		 }
 		 
 		}
 		else
@@ -403,7 +408,8 @@ public class PlayerCar_Script : MonoBehaviour
 		GetAxisV = 0;
 		}
 		
-		if(Input.GetKey(KeyCode.Mouse0))
+		// The brake holds only while the touch stays on the pad; sliding off releases it.
+		if(Input.GetKey(KeyCode.Mouse0) && brakePos.Contains(new Vector2(Input.mousePosition.x, h - Input.mousePosition.y)))
 		{
 		 
 		 a = 0;
