@@ -40,9 +40,9 @@ public class AICar_Scrpt : MonoBehaviour
     /// Static progress counters, one per named car, shared by all instances and reset in Start;
     /// each only ever increases, counting on past the loop's end.
     /// </summary>
-    public static int a = 0;
-    public static int b = 0;
-    public static int c = 0;
+    public static int chargerProgress = 0;
+    public static int muscleCarProgress = 0;
+    public static int ferrociariProgress = 0;
     public Vector3 RelativeWaypointPosition;
     public int before_collision_way_point;
     public float start_time;
@@ -64,7 +64,7 @@ public class AICar_Scrpt : MonoBehaviour
         GetWaypoints();
 
         // Each race counts afresh.
-        a = b = c = 0;
+        chargerProgress = muscleCarProgress = ferrociariProgress = 0;
 
     }
   
@@ -323,26 +323,26 @@ public class AICar_Scrpt : MonoBehaviour
         {
             // The counter moves on when the next waypoint is nearer than the current one; it is
             // read round the loop.
-            float DistanceToTarget1 = Vector3.Distance(waypoints[a % waypoints.Length].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[(a + 1) % waypoints.Length].position, transform.position);
+            float DistanceToTarget1 = Vector3.Distance(waypoints[chargerProgress % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(chargerProgress + 1) % waypoints.Length].position, transform.position);
 
          
-             if (DistanceToTarget1 > DistanceToTarget2) { a = a + 1; }
+             if (DistanceToTarget1 > DistanceToTarget2) { chargerProgress = chargerProgress + 1; }
         }
         else if(gameObject.transform.gameObject.name.Equals("MuscleCar_Ai"))
         {
-             float DistanceToTarget1 = Vector3.Distance(waypoints[b % waypoints.Length].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[(b + 1) % waypoints.Length].position, transform.position);
+             float DistanceToTarget1 = Vector3.Distance(waypoints[muscleCarProgress % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(muscleCarProgress + 1) % waypoints.Length].position, transform.position);
            
-             if (DistanceToTarget1 > DistanceToTarget2) { b = b + 1; }
+             if (DistanceToTarget1 > DistanceToTarget2) { muscleCarProgress = muscleCarProgress + 1; }
         }
         else if (gameObject.transform.gameObject.name.Equals("Ferrociari_Ai"))
         {
-            float DistanceToTarget1 = Vector3.Distance(waypoints[c % waypoints.Length].position, transform.position);
-            float DistanceToTarget2 = Vector3.Distance(waypoints[(c + 1) % waypoints.Length].position, transform.position);
+            float DistanceToTarget1 = Vector3.Distance(waypoints[ferrociariProgress % waypoints.Length].position, transform.position);
+            float DistanceToTarget2 = Vector3.Distance(waypoints[(ferrociariProgress + 1) % waypoints.Length].position, transform.position);
         
 
-            if (DistanceToTarget1 > DistanceToTarget2) { c = c + 1; }
+            if (DistanceToTarget1 > DistanceToTarget2) { ferrociariProgress = ferrociariProgress + 1; }
         }
 
 

@@ -10,7 +10,7 @@ public class CareerMapScript : MonoBehaviour {
 	float w;
 	float h;
 	int page;
-	int pointsLeft;
+	int totalPoints;
 
 	public Texture2D pointsM;
 	public Texture2D pointsF;
@@ -106,7 +106,7 @@ public class CareerMapScript : MonoBehaviour {
 		loadingB = false;
 		// Read once here, so the number shown on a locked map does not change while this screen
 		// stays open. A missing key gives 0.
-		pointsLeft = PlayerPrefs.GetInt("Points", 0);
+		totalPoints = PlayerPrefs.GetInt("Points", 0);
 
 		// Gives raceType a default only when nothing else has set it, so a value set earlier is
 		// kept.
@@ -595,7 +595,7 @@ public class CareerMapScript : MonoBehaviour {
 				GUI.DrawTexture(pointsPos,pointsM);
 				GUI.DrawTexture(pRemainingPos,pRemaining);
 				// Concatenating with an empty string turns the int into text for the Box.
-				GUI.Box(pointsTablePos,"" + pointsLeft ,labels);
+				GUI.Box(pointsTablePos,"" + totalPoints ,labels);
 				GUI.EndGroup();
 			}
 		}
@@ -742,7 +742,7 @@ public class CareerMapScript : MonoBehaviour {
 				// Same panel as the country page, but with the forest header texture.
 				GUI.DrawTexture(pointsPos,pointsF);
 				GUI.DrawTexture(pRemainingPos,pRemaining);
-				GUI.Box(pointsTablePos,"" + pointsLeft ,labels);
+				GUI.Box(pointsTablePos,"" + totalPoints ,labels);
 				GUI.EndGroup();
 			}
 		}

@@ -14,7 +14,7 @@ public class FinalCar : MonoBehaviour {
 	/// selection.
 	/// </summary>
 	public static int carLoad;
-	private int pointsLeft;
+	private int totalPoints;
 
 	private int totalCars=3;
 	/// <summary>
@@ -73,7 +73,7 @@ public class FinalCar : MonoBehaviour {
 		
 		click = (AudioClip) Resources.Load ("click");
 
-		pointsLeft = PlayerPrefs.GetInt ("Points", 0);
+		totalPoints = PlayerPrefs.GetInt ("Points", 0);
 		// The thresholds are checked in rising order so the higher one wins. For example, 95000
 		// points gives carLock 2 and 60000 gives 1.
 		if (PlayerPrefs.GetInt ("Points") >= 50000) {
@@ -343,7 +343,7 @@ public class FinalCar : MonoBehaviour {
 				GUI.BeginGroup(pointsMainPos);
 				GUI.DrawTexture(pointsPos, pointsM);
 				GUI.DrawTexture(pRemainingPos, pRemaining);
-				GUI.Box(pointsTablePos,""+pointsLeft,labels);
+				GUI.Box(pointsTablePos,""+totalPoints,labels);
 				GUI.EndGroup();
 				
 			}
@@ -353,7 +353,7 @@ public class FinalCar : MonoBehaviour {
 				GUI.BeginGroup(pointsMainPos);
 				GUI.DrawTexture(pointsPos, pointsF);
 				GUI.DrawTexture(pRemainingPos, pRemaining);
-				GUI.Box(pointsTablePos,""+pointsLeft,labels);
+				GUI.Box(pointsTablePos,""+totalPoints,labels);
 				GUI.EndGroup();
 				
 			}

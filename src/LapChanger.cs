@@ -103,8 +103,8 @@ public void OnGUI()
 bool pos = true;
 GUI.DrawTexture(lapDisplay,scoreBar);	
 GUI.Box(lapDisplay," \t Lap : "+Lap+"/"+totalLap ,timeStyle);
-// The position box shows only while PlayerCar_Script.posit is true; the total of 4 cars is fixed.
-if(PlayerCar_Script.posit == pos)
+// The position box shows only while PlayerCar_Script.showPosition is true; the total of 4 cars is fixed.
+if(PlayerCar_Script.showPosition == pos)
 {
   GUI.DrawTexture(posDisplay,scoreBar);	
   GUI.Box(posDisplay," \t Pos : "+posC+"/4"  ,timeStyle);

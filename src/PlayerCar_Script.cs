@@ -133,7 +133,7 @@ public class PlayerCar_Script : MonoBehaviour
 	public bool isAcc;
 	
 	[NonSerialized]
-	public static bool posit = false;
+	public static bool showPosition = false;
 	
 	private bool isleadAds = true;
 	
@@ -168,7 +168,7 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		((GameObject)obj.gameObject).active = false;
 		
-		posit = false;
+		showPosition = false;
 		
 		w = Screen.width;
 		h = Screen.height;
@@ -297,12 +297,12 @@ public class PlayerCar_Script : MonoBehaviour
 	  bool t = true;
 	  if(RaceModes.raceModesType == "Laps")
       {
-         posit = true;
+         showPosition = true;
          
 		 
-         position[2] = AICar_Scrpt.a;
-		 position[1] = AICar_Scrpt.b;
-		 position[0] = AICar_Scrpt.c;
+         position[2] = AICar_Scrpt.chargerProgress;
+		 position[1] = AICar_Scrpt.muscleCarProgress;
+		 position[0] = AICar_Scrpt.ferrociariProgress;
 		 
 		 currentStanding = 0; // reset value
 		 
@@ -340,12 +340,12 @@ public class PlayerCar_Script : MonoBehaviour
         CurrentSpeed = this.rigidbody.velocity.magnitude;
 		
 		
-		int a;
+		int reverseCount;
         Vector2 touchPos;
-		Vector2 pos1;
+		Vector2 brakeTouchPos;
         float brake; 
         
-        a = 0;
+        reverseCount = 0;
         
 		Quaternion rotation = transform.localRotation;
 		Vector3 angles = rotation.eulerAngles;
@@ -412,10 +412,10 @@ public class PlayerCar_Script : MonoBehaviour
 		if(Input.GetKey(KeyCode.Mouse0) && brakePos.Contains(new Vector2(Input.mousePosition.x, h - Input.mousePosition.y)))
 		{
 		 
-		 a = 0;
-		 pos1 = new Vector2(Input.mousePosition.x, h - Input.mousePosition.y);
+		 reverseCount = 0;
+		 brakeTouchPos = new Vector2(Input.mousePosition.x, h - Input.mousePosition.y);
 		 
-		 if(brakePos.Contains(pos1))
+		 if(brakePos.Contains(brakeTouchPos))
 		 {
 		    brake = 20;
 			isBrake = true;
@@ -431,11 +431,11 @@ public class PlayerCar_Script : MonoBehaviour
 		    } 
 		   // Once the car is almost stopped with the brake held after the countdown, holding the
 		   // brake switches to reverse at 60% of full drive torque with the brakes released.
-		   if(this.rigidbody.velocity.magnitude < 1 && a == 0 && (SmoothFollow.countDown == t))
+		   if(this.rigidbody.velocity.magnitude < 1 && reverseCount == 0 && (SmoothFollow.countDown == t))
 		   {
 		       reverse = true;
 		   	   brakerOn = false;
-		       a++;			   
+		       reverseCount++;			   
 		   }
           if(reverse)
           {
@@ -452,7 +452,7 @@ public class PlayerCar_Script : MonoBehaviour
 		  isBrake = false;
 		  brakerOn = true;
           reverse = false;
-		  a = 0;
+		  reverseCount = 0;
 		  ((GameObject)obj.gameObject).active = false;
 		 }
 	}
@@ -572,10 +572,10 @@ public class PlayerCar_Script : MonoBehaviour
 		    
 		   
 			// GetInt returns 0 when "Points" has never been saved.
-			int speed = PlayerPrefs.GetInt("Points");
+			int totalPoints = PlayerPrefs.GetInt("Points");
 	   
 	    
-	   GUI.Box(tTimePos, (string)RuntimeServices.op_Addition("", speed), timeStyle);
+	   GUI.Box(tTimePos, (string)RuntimeServices.op_Addition("", totalPoints), timeStyle);
 	    
          }
 		
@@ -663,37 +663,37 @@ public class PlayerCar_Script : MonoBehaviour
 	
     public virtual void ShiftGears()
     {
-		int a;
+		int appropriateGear;
 		if ( EngineRPM >= MaxEngineRPM)
 		{
-			a = CurrentGear;
+			appropriateGear = CurrentGear;
 			
 			// Upshift picks the lowest gear that keeps the left wheel's rpm times its ratio under
 			// MaxEngineRPM. If no gear qualifies, the current gear is kept.
 			for(int i = 0; i < GearRatio.Length; i++)
 			    if(FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
 				{
-					a = i; 
+					appropriateGear = i; 
 					break;
 				}
 		
-			CurrentGear = a;
+			CurrentGear = appropriateGear;
 		}
 		
 		if(EngineRPM <= MinEngineRPM)
 		{
-			a = CurrentGear;
+			appropriateGear = CurrentGear;
 			
 			// Downshift searches from the highest gear down for one that keeps the RPM above
 			// MinEngineRPM. If no gear qualifies, the current gear is kept.
 			for(int i = GearRatio.Length -1; i >= 0; i--)
 			    if(FrontLeftWheel.rpm * GearRatio[i] > MinEngineRPM)
 				   {
-				          a = i; 
+				          appropriateGear = i; 
 						  break;
 				  }
 			
-			CurrentGear = a;
+			CurrentGear = appropriateGear;
 		}
 
 	}
@@ -701,7 +701,7 @@ public class PlayerCar_Script : MonoBehaviour
     public virtual void SteerCar()
     {
 		float turn;
-		float turn1;
+		float steerAngle;
              
             if(Input.GetAxis("Horizontal") < 0 || Input.GetAxis("Horizontal") > 0 || (Input.acceleration.x < 0) || (Input.acceleration.x > 0))
             {
@@ -715,24 +715,24 @@ public class PlayerCar_Script : MonoBehaviour
                 steerSensitivity = 3f;
                 // Steering weakens as speed rises. At speed 30 with tilt 0.2 this gives
                 // ((450-30)/30+2)*0.2*3 = 9.6. The result is then clamped to ±10.
-                turn1 = ((450f - CurrentSpeed)/ 30f + 2f) * turn * steerSensitivity;
+                steerAngle = ((450f - CurrentSpeed)/ 30f + 2f) * turn * steerSensitivity;
                 
-                if(!(turn1 <= 10))
-                     turn1 = 10;
-                else if(!(turn1 >= -10))
-                   turn1 = -10;
+                if(!(steerAngle <= 10))
+                     steerAngle = 10;
+                else if(!(steerAngle >= -10))
+                   steerAngle = -10;
                     
                     // Below speed 7 the angle is doubled, which allows up to ±20 degrees for tight
                     // low-speed turns.
                     if(!(CurrentSpeed >= 7))
                     {
-    			     FrontRightWheel.steerAngle = turn1 * 2;
-    			     FrontLeftWheel.steerAngle = turn1 * 2;
+    			     FrontRightWheel.steerAngle = steerAngle * 2;
+    			     FrontLeftWheel.steerAngle = steerAngle * 2;
                     }
                     else
                     {
-                       FrontRightWheel.steerAngle = turn1;
-    			       FrontLeftWheel.steerAngle = turn1;
+                       FrontRightWheel.steerAngle = steerAngle;
+    			       FrontLeftWheel.steerAngle = steerAngle;
                     }
               }
           else

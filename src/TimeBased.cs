@@ -39,11 +39,11 @@ public class TimeBased : MonoBehaviour {
                 PlayerPrefs.Save();
                 if (RaceModes.raceModesType == "Beat")
                 {
-                    int bonus = 0;
+                    int points = 0;
                     // GetInt returns 0 for a missing key, so the first bonus stores 1500.
-                    bonus = PlayerPrefs.GetInt("Points");
-                    bonus += 1500;
-                    PlayerPrefs.SetInt("Points", bonus);
+                    points = PlayerPrefs.GetInt("Points");
+                    points += 1500;
+                    PlayerPrefs.SetInt("Points", points);
                     PlayerPrefs.Save();
                 }
             }

@@ -246,7 +246,7 @@ public class JobTests
         Assert.Equal(1, ai.CurrentGear);
         Assert.Equal(2, ai.audio.pitch);
         Then("move Charger_Ai 111 0 300", "wait 1");
-        Assert.Equal(1, AICar_Scrpt.a);
+        Assert.Equal(1, AICar_Scrpt.chargerProgress);
         Then("move Charger_Ai 100 0 250", "wait 1", "move Charger_Ai 130 0 280",
             "send Charger_Ai OnCollisionEnter Finish", "wait 150", "send Charger_Ai OnCollisionStay Finish");
         Assert.Equal(42.43f / 6, Vector3.Distance(ai.transform.position, new Vector3(100, 0, 250)), 1);

@@ -48,7 +48,7 @@ public class RuleTests
         Run("Coast_Opponent", "move Charger 192.6 0 388.6", "wait 5");
         Assert.True(Drew("Box ' \t Pos : 1/4'"));
         Then("move Charger_Ai 192.6 0 388.6", "wait 5");
-        Assert.Equal(3, AICar_Scrpt.a);
+        Assert.Equal(3, AICar_Scrpt.chargerProgress);
         Assert.True(Drew("Box ' \t Pos : 2/4'"));
     }
 
@@ -75,7 +75,7 @@ public class RuleTests
         Assert.Equal(600 / 4.3f * (Math.Cos(angle) - Math.Sin(angle)), ai.FrontLeftWheel.motorTorque, 1);
 
         Then("click 1197 81", "click 710 441", "wait 251");
-        Assert.Equal(0, AICar_Scrpt.a);
+        Assert.Equal(0, AICar_Scrpt.chargerProgress);
         Assert.True(Find<AICar_Scrpt>("Charger_Ai").FrontLeftWheel.motorTorque > 0);
         // A crash before the first waypoint puts the car back toward the loop's last.
         Then("move MuscleCar_Ai 120 0 290", "send MuscleCar_Ai OnCollisionEnter 1", "wait 160", "send MuscleCar_Ai OnCollisionStay 1");
