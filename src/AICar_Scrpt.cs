@@ -206,7 +206,7 @@ public class AICar_Scrpt : MonoBehaviour
         // this funciton gets all waypoints in the waypoint container and places them in the
         // waypoints array.
 
-        Transform[] potentialWaypoints = (Transform[])waypointContainer.GetComponentsInChildren<Transform>();
+        Transform[] potentialWaypoints = waypointContainer.GetComponentsInChildren<Transform>();
 
         // One slot less because GetComponentsInChildren also returns the container's own
         // transform. Deeper descendants count as waypoints too. With no children, waypoints[0]
@@ -257,7 +257,7 @@ public class AICar_Scrpt : MonoBehaviour
             currentWaypoint = waypoints.Length - 1;
 
 
-        if (gameObject.transform.gameObject.name.Equals("MuscleCar_Ai") && currentWaypoint < 10)
+        if (gameObject.name.Equals("MuscleCar_Ai") && currentWaypoint < 10)
         {
             // Target height is the car's own, so steering ignores slopes. These two cars aim past
             // the first waypoints by 1.5 and 3 units along z.
@@ -269,7 +269,7 @@ public class AICar_Scrpt : MonoBehaviour
             if (Mathf.Abs(inputSteer) < 0.5f)
                 inputTorque = (RelativeWaypointPosition.z / RelativeWaypointPosition.magnitude) - Mathf.Abs(inputSteer);
         }
-        else if (gameObject.transform.gameObject.name.Equals("Ferrociari_Ai") && currentWaypoint < 12 && RaceModes.raceModesType=="Laps")
+        else if (gameObject.name.Equals("Ferrociari_Ai") && currentWaypoint < 12 && RaceModes.raceModesType=="Laps")
         {
             RelativeWaypointPosition = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z + 3F));
             inputSteer = RelativeWaypointPosition.x / RelativeWaypointPosition.magnitude;
@@ -288,7 +288,7 @@ public class AICar_Scrpt : MonoBehaviour
         last_point_rotation = transform.rotation;
         // this code checks how close the car is to the waypoint and, when it reaches a certain distance, changes the 
         // current waypoint to the next waypoint in line.
-        if (gameObject.transform.gameObject.name.Equals("Charger_Ai"))
+        if (gameObject.name.Equals("Charger_Ai"))
         {
             // Charger_Ai switches waypoint within 20 units, other cars within 2.
             if (RelativeWaypointPosition.magnitude < 20)
@@ -319,7 +319,7 @@ public class AICar_Scrpt : MonoBehaviour
         }
 
 
-        if (gameObject.transform.gameObject.name.Equals("Charger_Ai"))
+        if (gameObject.name.Equals("Charger_Ai"))
         {
             // The counter moves on when the next waypoint is nearer than the current one; it is
             // read round the loop.
@@ -329,14 +329,14 @@ public class AICar_Scrpt : MonoBehaviour
          
              if (DistanceToTarget1 > DistanceToTarget2) { chargerProgress = chargerProgress + 1; }
         }
-        else if(gameObject.transform.gameObject.name.Equals("MuscleCar_Ai"))
+        else if(gameObject.name.Equals("MuscleCar_Ai"))
         {
              float DistanceToTarget1 = Vector3.Distance(waypoints[muscleCarProgress % waypoints.Length].position, transform.position);
             float DistanceToTarget2 = Vector3.Distance(waypoints[(muscleCarProgress + 1) % waypoints.Length].position, transform.position);
            
              if (DistanceToTarget1 > DistanceToTarget2) { muscleCarProgress = muscleCarProgress + 1; }
         }
-        else if (gameObject.transform.gameObject.name.Equals("Ferrociari_Ai"))
+        else if (gameObject.name.Equals("Ferrociari_Ai"))
         {
             float DistanceToTarget1 = Vector3.Distance(waypoints[ferrociariProgress % waypoints.Length].position, transform.position);
             float DistanceToTarget2 = Vector3.Distance(waypoints[(ferrociariProgress + 1) % waypoints.Length].position, transform.position);

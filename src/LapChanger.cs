@@ -55,8 +55,7 @@ public void Update()
           PlayerPrefs.Save();
           if(RaceModes.raceModesType == "Laps" )
           {
-             int points =0;
-             points = PlayerPrefs.GetInt("Points");
+             int points = PlayerPrefs.GetInt("Points");
              points +=2000;
              PlayerPrefs.SetInt("Points",points);
              PlayerPrefs.Save();
@@ -100,11 +99,10 @@ public void Update()
 
 public void OnGUI()
 {
-bool pos = true;
 GUI.DrawTexture(lapDisplay,scoreBar);	
 GUI.Box(lapDisplay," \t Lap : "+Lap+"/"+totalLap ,timeStyle);
 // The position box shows only while PlayerCar_Script.showPosition is true; the total of 4 cars is fixed.
-if(PlayerCar_Script.showPosition == pos)
+if(PlayerCar_Script.showPosition)
 {
   GUI.DrawTexture(posDisplay,scoreBar);	
   GUI.Box(posDisplay," \t Pos : "+posC+"/4"  ,timeStyle);

@@ -55,10 +55,9 @@ public void OnTriggerEnter (Collider collision)
    // are added.
    if(pointsAdd   )
    {
-      int points =0;
       if(RaceModes.raceModesType == "Sprint")
       {
-         points = PlayerPrefs.GetInt("Points");
+         int points = PlayerPrefs.GetInt("Points");
          points +=1000;
          PlayerPrefs.SetInt("Points",points);
          PlayerPrefs.Save();   

@@ -166,7 +166,7 @@ public class PlayerCar_Script : MonoBehaviour
 			gameObject.SetActive(false);
 		}
 		
-		((GameObject)obj.gameObject).active = false;
+		obj.gameObject.active = false;
 		
 		showPosition = false;
 		
@@ -294,7 +294,6 @@ public class PlayerCar_Script : MonoBehaviour
 
     public virtual void Update()
 	{
-	  bool t = true;
 	  if(RaceModes.raceModesType == "Laps")
       {
          showPosition = true;
@@ -331,7 +330,7 @@ public class PlayerCar_Script : MonoBehaviour
 		 FrontLeftWheel.brakeTorque = 1000;
 		 FrontRightWheel.brakeTorque = 1000;
 		 }
-		 else if((SmoothFollow.countDown == t) && !isBrake)
+		 else if(SmoothFollow.countDown && !isBrake)
 		 {
 		 FrontLeftWheel.brakeTorque = 0;
 		 FrontRightWheel.brakeTorque = 0;
@@ -340,12 +339,10 @@ public class PlayerCar_Script : MonoBehaviour
         CurrentSpeed = this.rigidbody.velocity.magnitude;
 		
 		
-		int reverseCount;
+		int reverseCount = 0;
         Vector2 touchPos;
 		Vector2 brakeTouchPos;
         float brake; 
-        
-        reverseCount = 0;
         
 		Quaternion rotation = transform.localRotation;
 		Vector3 angles = rotation.eulerAngles;
@@ -419,7 +416,7 @@ public class PlayerCar_Script : MonoBehaviour
 		 {
 		    brake = 20;
 			isBrake = true;
-			((GameObject)obj.gameObject).active = true;
+			obj.gameObject.active = true;
 		 if(isBrake)
 		 {
 		   if(brakerOn)
@@ -431,7 +428,7 @@ public class PlayerCar_Script : MonoBehaviour
 		    } 
 		   // Once the car is almost stopped with the brake held after the countdown, holding the
 		   // brake switches to reverse at 60% of full drive torque with the brakes released.
-		   if(this.rigidbody.velocity.magnitude < 1 && reverseCount == 0 && (SmoothFollow.countDown == t))
+		   if(this.rigidbody.velocity.magnitude < 1 && reverseCount == 0 && SmoothFollow.countDown)
 		   {
 		       reverse = true;
 		   	   brakerOn = false;
@@ -453,32 +450,30 @@ public class PlayerCar_Script : MonoBehaviour
 		  brakerOn = true;
           reverse = false;
 		  reverseCount = 0;
-		  ((GameObject)obj.gameObject).active = false;
+		  obj.gameObject.active = false;
 		 }
 	}
 
     public virtual void OnGUI()
     {
        // "Resume" draws the same view as "Start". An unknown status draws nothing.
-       string st = race_status;
-
-        if (st == "Start")
+        if (race_status == "Start")
         {
             runningGUI();
         }
-        else if (st == "Paused")
+        else if (race_status == "Paused")
         {
             pausedGUI();
         }
-        else if (st == "Resume")
+        else if (race_status == "Resume")
         {
             runningGUI();
         }
-        else if (st == "LevelCompleted")
+        else if (race_status == "LevelCompleted")
         {
             levelCompletedGUI();
         }
-        else if (st == "LevelFailed")
+        else if (race_status == "LevelFailed")
         {
             levelFailedGUI();
         }
@@ -820,9 +815,9 @@ public class PlayerCar_Script : MonoBehaviour
 	
 	public virtual int GetFontSize(int Ratio)
  	{
- 	    // The cast applies to Min, so the division is integer division. A 720-pixel short side
+ 	    // Min of two ints is an int, so the division is integer division. A 720-pixel short side
  	    // with ratio 12 gives 60. A ratio of 0 throws.
- 	    return (int) Mathf.Min(Screen.width, Screen.height)/Ratio;
+ 	    return Mathf.Min(Screen.width, Screen.height)/Ratio;
 	}
 
 }

@@ -39,9 +39,8 @@ public class TimeBased : MonoBehaviour {
                 PlayerPrefs.Save();
                 if (RaceModes.raceModesType == "Beat")
                 {
-                    int points = 0;
                     // GetInt returns 0 for a missing key, so the first bonus stores 1500.
-                    points = PlayerPrefs.GetInt("Points");
+                    int points = PlayerPrefs.GetInt("Points");
                     points += 1500;
                     PlayerPrefs.SetInt("Points", points);
                     PlayerPrefs.Save();
