@@ -341,7 +341,6 @@ public class PlayerCar_Script : MonoBehaviour
 		
 		int reverseCount = 0;
         Vector2 touchPos;
-		Vector2 brakeTouchPos;
         float brake; 
         
 		Quaternion rotation = transform.localRotation;
@@ -410,10 +409,7 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 		 
 		 reverseCount = 0;
-		 brakeTouchPos = new Vector2(Input.mousePosition.x, h - Input.mousePosition.y);
 		 
-		 if(brakePos.Contains(brakeTouchPos))
-		 {
 		    brake = 20;
 			isBrake = true;
 			obj.gameObject.active = true;
@@ -442,7 +438,6 @@ public class PlayerCar_Script : MonoBehaviour
 		    FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * -0.6f;
           }
 		 }
-	     }
 		}
 		else
 		 {
